@@ -25,6 +25,9 @@ namespace FSAutoStartup
 		public Options()
 		{
 			BypassKey = (UInt16)_BypassKey.Ctrl;
+			// RegistryKey.SetValue refuses null, and Load leaves the path as it is when there is
+			// no configuration key yet.
+			FSExePath = "";
 		}
 
 		public void Save(RegistryKey configKey)
