@@ -738,6 +738,8 @@ namespace FSAutoStartup
 				// name share one key, so the last one saved overwrites the other.
 				RegistryKey pKey	= progsKey.CreateSubKey(program.Name);
 				program.Save(pKey);
+				// The place in the list is kept with each program, for LoadConfig to restore.
+				pKey.SetValue("Order", i);
 				pKey.Close();
 			}
 			progsKey.Close();
@@ -756,9 +758,17 @@ namespace FSAutoStartup
 			RegistryKey progsKey	= confKey.OpenSubKey("Programs");
 			if (progsKey != null)
 			{
-				// On load, the list follows the order that GetSubKeyNames returns. That order is
-				// not necessarily the order in which the items were saved.
+				// On load, the list follows the order that SaveConfig stored, since GetSubKeyNames
+				// need not return the keys in the order in which they were saved. A program
+				// without a stored place keeps its place in GetSubKeyNames' order.
 				string[] keys = progsKey.GetSubKeyNames();
+				int[] places = new int[keys.Length];
+				for(int i=0; i < keys.Length; i++)
+				{
+					using (RegistryKey pKey=progsKey.OpenSubKey(keys[i]))
+						places[i] = (pKey != null) ? (int) pKey.GetValue("Order", i) : i;
+				}
+				Array.Sort(places, keys);
 				this.ListViewPrograms.Items.Clear();
 				// SubKeyCount and the keys array are read at different moments. They agree only if
 				// the key is not changed in between.

@@ -100,6 +100,12 @@ public class MainFormTests
 			Config.Click(form, "ButtonMoveDown");
 			Assert.Equal(2, item.Index);
 			Assert.Equal(3, list.Items.Count);
+
+			// The order that Apply saves is the order that the next start shows.
+			string[] order = list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+			Config.Click(form, "ButtonApply");
+			using (MainForm next = Config.Start())
+				Assert.Equal(order, Config.List(next).Items.Cast<ListViewItem>().Select(i => i.Text));
 		}
 	}
 
