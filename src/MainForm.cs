@@ -743,6 +743,7 @@ namespace FSAutoStartup
 				pKey.Close();
 			}
 			progsKey.Close();
+			confKey.Close();
 		}
 
 		void LoadConfig()
@@ -779,6 +780,7 @@ namespace FSAutoStartup
 					{
 						Program program	= new Program(keys[i]);
 						program.Load(pKey);
+						pKey.Close();
 						ListViewItem item	= new ListViewItem(program.Name);
 						item.Tag = program;
 						// Bit 1 of Options is the enabled flag shown by the checkbox. Checked is
@@ -789,7 +791,9 @@ namespace FSAutoStartup
 						this.ListViewPrograms.Items.Add(item);
 					}
 				}
+				progsKey.Close();
 			}
+			confKey.Close();
 		}
 		#endregion
 	}

@@ -67,12 +67,14 @@ namespace FSAutoStartup
 			regKey = Registry.LocalMachine.OpenSubKey(
 				@"SOFTWARE\Microsoft\Microsoft Games\Flight Simulator\8.0");
 			if (regKey != null)
-				return ((string) regKey.GetValue("Exe Path", "")) + @"\fs2002.exe";
+				using (regKey)
+					return ((string) regKey.GetValue("Exe Path", "")) + @"\fs2002.exe";
 
 			regKey = Registry.LocalMachine.OpenSubKey(
 				@"SOFTWARE\Microsoft\Microsoft Games\Flight Simulator\9.0");
 			if (regKey != null)
-				return ((string) regKey.GetValue("Exe Path", "")) +	@"\fs9.exe";
+				using (regKey)
+					return ((string) regKey.GetValue("Exe Path", "")) +	@"\fs9.exe";
 
 			// Empty when neither key exists.
 			return "";
