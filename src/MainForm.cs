@@ -228,7 +228,7 @@ namespace FSAutoStartup
 			// MenuItemDisableAll
 			// 
 			this.MenuItemDisableAll.Index = 8;
-			this.MenuItemDisableAll.Shortcut = System.Windows.Forms.Shortcut.CtrlD;
+			this.MenuItemDisableAll.Shortcut = System.Windows.Forms.Shortcut.CtrlI;
 			this.MenuItemDisableAll.Text = "&Disable All";
 			this.MenuItemDisableAll.Click += new System.EventHandler(this.ButtonDisableAll_Click);
 			// 
