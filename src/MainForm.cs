@@ -20,8 +20,8 @@ namespace FSAutoStartup
 		const	string configKeyName = @"SOFTWARE\FS AutoStartup";
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.MainMenu MainMenu;
-		private System.Windows.Forms.MenuItem SMenuItem2;
-		private System.Windows.Forms.MenuItem SMenuItem3;
+		private System.Windows.Forms.MenuItem MenuItemSeparator1;
+		private System.Windows.Forms.MenuItem MenuItemSeparator2;
 		private System.Windows.Forms.ToolTip ToolTip;
 		private System.Windows.Forms.ColumnHeader ColumnName;
 		private System.Windows.Forms.ColumnHeader ColumnPath;
@@ -104,10 +104,10 @@ namespace FSAutoStartup
 			this.MenuItemAdd = new System.Windows.Forms.MenuItem();
 			this.MenuItemEdit = new System.Windows.Forms.MenuItem();
 			this.MenuItemRemove = new System.Windows.Forms.MenuItem();
-			this.SMenuItem2 = new System.Windows.Forms.MenuItem();
+			this.MenuItemSeparator1 = new System.Windows.Forms.MenuItem();
 			this.MenuItemMoveUp = new System.Windows.Forms.MenuItem();
 			this.MenuItemMoveDown = new System.Windows.Forms.MenuItem();
-			this.SMenuItem3 = new System.Windows.Forms.MenuItem();
+			this.MenuItemSeparator2 = new System.Windows.Forms.MenuItem();
 			this.MenuItemEnableAll = new System.Windows.Forms.MenuItem();
 			this.MenuItemDisableAll = new System.Windows.Forms.MenuItem();
 			this.MenuItemHelp = new System.Windows.Forms.MenuItem();
@@ -160,10 +160,10 @@ namespace FSAutoStartup
 																							 this.MenuItemAdd,
 																							 this.MenuItemEdit,
 																							 this.MenuItemRemove,
-																							 this.SMenuItem2,
+																							 this.MenuItemSeparator1,
 																							 this.MenuItemMoveUp,
 																							 this.MenuItemMoveDown,
-																							 this.SMenuItem3,
+																							 this.MenuItemSeparator2,
 																							 this.MenuItemEnableAll,
 																							 this.MenuItemDisableAll});
 			this.MenuItemPrograms.Text = "&Programs";
@@ -190,11 +190,11 @@ namespace FSAutoStartup
 			this.MenuItemRemove.Text = "&Remove";
 			this.MenuItemRemove.Click += new System.EventHandler(this.ButtonRemove_Click);
 			// 
-			// SMenuItem2
+			// MenuItemSeparator1
 			// 
-			this.SMenuItem2.Enabled = false;
-			this.SMenuItem2.Index = 3;
-			this.SMenuItem2.Text = "-";
+			this.MenuItemSeparator1.Enabled = false;
+			this.MenuItemSeparator1.Index = 3;
+			this.MenuItemSeparator1.Text = "-";
 			// 
 			// MenuItemMoveUp
 			// 
@@ -212,11 +212,11 @@ namespace FSAutoStartup
 			this.MenuItemMoveDown.Text = "Move &Down";
 			this.MenuItemMoveDown.Click += new System.EventHandler(this.ButtonMoveDown_Click);
 			// 
-			// SMenuItem3
+			// MenuItemSeparator2
 			// 
-			this.SMenuItem3.Enabled = false;
-			this.SMenuItem3.Index = 6;
-			this.SMenuItem3.Text = "-";
+			this.MenuItemSeparator2.Enabled = false;
+			this.MenuItemSeparator2.Index = 6;
+			this.MenuItemSeparator2.Text = "-";
 			// 
 			// MenuItemEnableAll
 			// 
