@@ -527,9 +527,9 @@ namespace FSAutoStartup
 					Program newProgram	= form.GetProgram();
 					// Only the enabled bit is carried over from the old entry. All other option
 					// bits come from the dialog, and the checkbox is left as it was.
-					if ((program.Options & 1) > 0)
+					if ((program.Options & (int)Program._Options.Enabled) > 0)
 					{
-						newProgram.Options |= 1;
+						newProgram.Options |= (int)Program._Options.Enabled;
 					}
 					item.Text = newProgram.Name;
 					item.SubItems[1].Text = newProgram.Path;
@@ -591,7 +591,7 @@ namespace FSAutoStartup
 				Program program		= (Program)this.ListViewPrograms.Items[i].Tag;
 				// Setting Checked raises ItemCheck, which also sets bit 1.
 				this.ListViewPrograms.Items[i].Checked = true;
-				program.Options |= 1;
+				program.Options |= (int)Program._Options.Enabled;
 			}
 		}
 
@@ -601,7 +601,7 @@ namespace FSAutoStartup
 			{
 				Program program		= (Program)this.ListViewPrograms.Items[i].Tag;
 				this.ListViewPrograms.Items[i].Checked = false;
-				program.Options &= ~1;
+				program.Options &= ~(int)Program._Options.Enabled;
 			}
 		}
 
@@ -651,11 +651,11 @@ namespace FSAutoStartup
 			Program program		= (Program)this.ListViewPrograms.Items[e.Index].Tag;
 			if (e.NewValue == CheckState.Checked)
 			{
-				program.Options |= 1;
+				program.Options |= (int)Program._Options.Enabled;
 			}
 			else
 			{
-				program.Options &= ~1;
+				program.Options &= ~(int)Program._Options.Enabled;
 			}
 			this.ListViewPrograms.Items[e.Index].Tag = program;
 		}
@@ -786,7 +786,7 @@ namespace FSAutoStartup
 						// Bit 1 of Options is the enabled flag shown by the checkbox. Checked is
 						// set before the item joins the list, so ItemCheck does not fire with this
 						// item's index.
-						item.Checked = ((program.Options & 1) > 0);
+						item.Checked = ((program.Options & (int)Program._Options.Enabled) > 0);
 						item.SubItems.Add(program.Path);
 						this.ListViewPrograms.Items.Add(item);
 					}
