@@ -24,7 +24,7 @@ namespace FSAutoStartup
 
 		public Options()
 		{
-			BypassKey = (UInt16)_BypassKey.Ctrl;
+			BypassKey = (int)_BypassKey.Ctrl;
 			// RegistryKey.SetValue refuses null, and Load leaves the path as it is when there is
 			// no configuration key yet.
 			FSExePath = "";
